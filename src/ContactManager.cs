@@ -13,7 +13,7 @@ public class ContactManager : ContactManagerBase
         get
         {
             // Every language other than Japanese gets the English text.
-            if (Language.NowLanguage == LanguageType.Japanese)
+            if (Language.NowLanguage == Language.LANGUAGE.Japanese)
             {
                 return new KeyValuePair<string, string>[] 
                 {
@@ -43,7 +43,7 @@ public class ContactManager : ContactManagerBase
     {
         get
         {
-            if(Language.NowLanguage == LanguageType.Japanese){
+            if(Language.NowLanguage == Language.LANGUAGE.Japanese){
                 return "お問い合わせ";
             } else {
                 return "Contact Us";
@@ -54,7 +54,7 @@ public class ContactManager : ContactManagerBase
     {
         get
         {
-            if (Language.NowLanguage == LanguageType.Japanese)
+            if (Language.NowLanguage == Language.LANGUAGE.Japanese)
             {
                 return "※未反映商品のお客様は\n購入した商品の再タップをお試しください。";
             }
@@ -67,7 +67,7 @@ public class ContactManager : ContactManagerBase
     protected override string ErrorText
     {
         get {
-            if (Language.NowLanguage == LanguageType.Japanese)
+            if (Language.NowLanguage == Language.LANGUAGE.Japanese)
             {
                 // Shown when the input is empty, equals the example text, or starts with "@".
                 return "Gmailアドレスを入力してください！";
@@ -80,7 +80,7 @@ public class ContactManager : ContactManagerBase
     }
     protected override string ExampleMailAddress {
         get {
-            if (Language.NowLanguage == LanguageType.Japanese)
+            if (Language.NowLanguage == Language.LANGUAGE.Japanese)
             {
                 // OpenMailer compares the input with this text, so entering it unchanged is
                 // rejected.
@@ -94,7 +94,7 @@ public class ContactManager : ContactManagerBase
     }
     protected override string Caution 
     { get {
-            if (Language.NowLanguage == LanguageType.Japanese)
+            if (Language.NowLanguage == Language.LANGUAGE.Japanese)
             {
                 // Separates the player's own text from the device details appended after it.
                 return "--------- 以下の内容はそのままで ---------";

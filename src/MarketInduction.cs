@@ -60,7 +60,7 @@ public class MarketInduction : MonoBehaviour {
   // ダイアログ表示確認
   void DialogCheck() {
     titleSubText.text = ServerAppMessage;
-    if( Language.NowLanguage != Language.Type.Japan ){
+    if( Language.NowLanguage != Language.LANGUAGE.Japanese ){
       titleSubText.text = ServerAppMessageEN;
     }
 
@@ -79,7 +79,7 @@ public class MarketInduction : MonoBehaviour {
       ShowFlg = true;
       MarketUpdateFlg = true;
       titleSubText.text = ServerAppMessage;
-      if( Language.NowLanguage != Language.Type.Japan ){
+      if( Language.NowLanguage != Language.LANGUAGE.Japanese ){
         titleSubText.text = ServerAppMessageEN;
       }
       Debug.Log( "【アプリ情報】 更新あり" );

@@ -29,7 +29,7 @@ public class PurchaseShop : MonoBehaviour
         this.getNum = getNum;
         this.bonusNum = bonusNum;
 
-        if (Language.NowLanguage == LanguageList.Japanese)
+        if (Language.NowLanguage == Language.LANGUAGE.Japanese)
         {
             priceNumText.text = "￥" + this.priceNum;
             getNumText.text = "コイン " + this.getNum + "枚";

@@ -23,7 +23,7 @@ public class RateDialog : MonoBehaviour {
   /// other than Japanese uses the US set, so the CN strings are never shown here.
   /// </summary>
   void Start() {
-    if( Language.NowLanguage == Language.Type.Japan ) {
+    if( Language.NowLanguage == Language.LANGUAGE.Japanese ) {
       if(string.IsNullOrEmpty( ServerSave.RateDialogTitleJP ) == false) {
         titleText.text = ServerSave.RateDialogTitleJP;
       } else {

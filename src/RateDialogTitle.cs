@@ -24,7 +24,7 @@ public class RateDialogTitle : MonoBehaviour {
   public static bool TitleRateShownFlg = false;
 
   void Start() {
-    if( Language.NowLanguage == Language.Type.Japan ) {
+    if( Language.NowLanguage == Language.LANGUAGE.Japanese ) {
       if( string.IsNullOrEmpty( ServerSave.RateDialogTitleJP4 ) == false ) {
         titleText.text = ServerSave.RateDialogTitleJP4;
       } else {

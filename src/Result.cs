@@ -212,7 +212,7 @@ public class Result : MonoBehaviour
 
         string enemyName = enemyAi.para.nameJPN;
         // Any language other than Japanese gets the English name.
-        if (Language.NowLanguage != Language.LanguageType.JPN)
+        if (Language.NowLanguage != Language.LANGUAGE.Japanese)
         {
             enemyName = enemyAi.para.nameENG;
         }

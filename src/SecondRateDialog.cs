@@ -60,7 +60,7 @@ public class SecondRateDialog : MonoBehaviour {
   }
 
 	void Start() {
-    if( Language.NowLanguage == Language.Type.Japan ) {
+    if( Language.NowLanguage == Language.LANGUAGE.Japanese ) {
       secondRateMeesageText.text = secondRateMeesageString;
       secondRateButtonYText.text = secondRateButtonYString;
       secondRateButtonNoText.text = secondRateButtonNoString;

@@ -38,3 +38,12 @@ namespace JALNEDOR.FeedBack {
     }
   }
 }
+
+namespace JALNEDOR.FeedBack {
+  public class FeedBack {
+    public enum FeedBackType {
+      // 評価
+      HYOUKA
+    }
+  }
+}
