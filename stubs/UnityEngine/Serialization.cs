@@ -76,7 +76,7 @@ namespace UnityEngine
 
         internal static Object Clone(Object original)
         {
-            if (original is GameObject go) return CloneHierarchy(go, go.transform);
+            if (original is GameObject go) return CloneHierarchy(go, go);
             if (original is Component c) return CloneHierarchy(c.gameObject, c);
             var copy = (Object)New(original.GetType());
             Copy(original, copy, new Dictionary<object, object>());
@@ -84,7 +84,7 @@ namespace UnityEngine
             return copy;
         }
 
-        static Object CloneHierarchy(GameObject go, Component wanted)
+        static Object CloneHierarchy(GameObject go, Object wanted)
         {
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             Engine.Defer();
