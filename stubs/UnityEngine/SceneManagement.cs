@@ -19,9 +19,12 @@ namespace UnityEngine.SceneManagement
 
         internal Scene(int handle) { this.handle = handle; }
 
-        public int buildIndex { get { return handle > 0 ? SceneManager.Loaded[handle].buildIndex : -1; } }
-        public string name { get { return handle > 0 ? SceneManager.Loaded[handle].name : handle < 0 ? "DontDestroyOnLoad" : null; } }
-        public string path { get { return handle > 0 ? "Assets/Scenes/" + name + ".unity" : string.Empty; } }
+        SceneManager.Info Info { get { SceneManager.Loaded.TryGetValue(handle, out var info); return info; } }
+
+        // An unloaded scene keeps its handle but no longer has a name or index.
+        public int buildIndex { get { return Info == null ? -1 : Info.buildIndex; } }
+        public string name { get { return Info != null ? Info.name : handle < 0 ? "DontDestroyOnLoad" : null; } }
+        public string path { get { return Info != null ? "Assets/Scenes/" + name + ".unity" : string.Empty; } }
         public bool IsValid() { return handle < 0 || SceneManager.Loaded.ContainsKey(handle); }
 
         public static bool operator ==(Scene a, Scene b) { return a.handle == b.handle; }
