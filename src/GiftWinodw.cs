@@ -165,7 +165,7 @@ public class GiftWinodw : MonoBehaviour
 	{
 		List<PresentDto> dtoList = presentJson.presentList;
 
-		CreateIndex (dtoList, indexList);
+		CreateIndex (dtoList, indexHistoryList);
 		for (int i = 0; i < indexHistoryList.Count; i++) {
 			indexHistoryList[i].Hide ();
 			indexHistoryList [i].insertTimeLabel.text = string.Empty;
