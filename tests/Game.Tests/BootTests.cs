@@ -69,7 +69,7 @@ namespace Game.Tests
         [Fact]
         public void BootRegistersWithTheServerThenLogsInNextTime()
         {
-            using (var server = GameServer.Server.Start())
+            var server = Server;
             {
                 Host.Boot();
                 Assert.True(Host.RunUntil(() => MainManager.RegisterEnd));
@@ -92,7 +92,6 @@ namespace Game.Tests
         [Fact]
         public void UnknownIdTakesTheLoginFailurePath()
         {
-            using (GameServer.Server.Start())
             {
                 MainManager.OldGenerateId = "not-registered";
                 Host.Boot();

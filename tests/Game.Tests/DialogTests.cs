@@ -140,7 +140,7 @@ namespace Game.Tests
         [Fact]
         public void FeedbackIsSentAndEmptyTextSendsNothing()
         {
-            using (var server = GameServer.Server.Start())
+            var server = Server;
             {
                 SaveData.GenerateId = "user-2";
                 var second = Second(out _, out var d2, out var d3, out _, out var input);

@@ -11,8 +11,12 @@ namespace Game.Tests
     /// <summary>Each test starts from a fresh engine, no saved keys and the start's scenes and prefabs.</summary>
     public abstract class GameTest : IDisposable
     {
+        /// <summary>One game-server stand-in on the Url.json address serves every test.</summary>
+        protected static readonly GameServer.Server Server = GameServer.Server.Start();
+
         protected GameTest()
         {
+            lock (Server.Received) Server.Received.Clear();
             Host.Echo = System.Environment.GetEnvironmentVariable("GAME_ECHO") == "1";
             Host.PrefsPath = Path.Combine(Path.GetTempPath(), "game-tests-playerprefs.json");
             Host.Reset();

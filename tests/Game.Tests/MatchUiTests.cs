@@ -174,7 +174,7 @@ namespace Game.Tests
         [Fact]
         public void PointShopTurnsCoinsIntoPointsAndShowsNotEnough()
         {
-            using (var server = GameServer.Server.Start())
+            var server = Server;
             {
                 var confirmation = Go("Confirm", false);
                 var bought = Go("Bought", false);

@@ -16,13 +16,7 @@ namespace Game.Tests
 {
     public class ServerTests : GameTest
     {
-        readonly GameServer.Server server = GameServer.Server.Start();
-
-        public override void Dispose()
-        {
-            server.Dispose();
-            base.Dispose();
-        }
+        readonly GameServer.Server server = Server;
 
         void Register()
         {
@@ -162,9 +156,8 @@ namespace Game.Tests
         [Fact]
         public void JsonControllerFailsWithNoServerAndWithABodyThatIsNotJson()
         {
-            server.Dispose();
             bool failed = false;
-            var down = FeedBackManager.Send("id", 0, "text", "1.0.0", json => throw new Exception("no success"), () => failed = true);
+            var down = new JsonController<FeedBackJson>("http://localhost:47812/FeedBack/Send", json => throw new Exception("no success"), () => failed = true);
             Assert.True(Host.RunUntil(() => failed));
             Assert.Equal(JsonConnectionStatus.WWWError, down.Status);
 
