@@ -39,8 +39,18 @@ namespace GameServer
         readonly HashSet<string> transactions = new HashSet<string>();
         int nextPresentId = 1;
 
-        /// <summary>Every post, as its path and form fields, in the order they came.</summary>
-        public readonly List<KeyValuePair<string, Dictionary<string, string>>> Received = new List<KeyValuePair<string, Dictionary<string, string>>>();
+        readonly List<KeyValuePair<string, Dictionary<string, string>>> received = new List<KeyValuePair<string, Dictionary<string, string>>>();
+
+        /// <summary>The form fields of every post to a path since the last ClearPosts, in the order they came.</summary>
+        public List<Dictionary<string, string>> Posts(string path)
+        {
+            lock (users) return received.Where(r => r.Key == path).Select(r => r.Value).ToList();
+        }
+
+        public void ClearPosts()
+        {
+            lock (users) received.Clear();
+        }
 
         public string Address { get; private set; }
 
@@ -91,7 +101,7 @@ namespace GameServer
                 object answer;
                 lock (users)
                 {
-                    Received.Add(new KeyValuePair<string, Dictionary<string, string>>(context.Request.Url.AbsolutePath, form));
+                    received.Add(new KeyValuePair<string, Dictionary<string, string>>(context.Request.Url.AbsolutePath, form));
                     answer = Handle(context.Request.Url.AbsolutePath, form, out status);
                 }
                 var bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(answer));

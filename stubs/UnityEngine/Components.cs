@@ -74,7 +74,6 @@ namespace UnityEngine
     public struct AnimatorStateInfo
     {
         public int fullPathHash { get; internal set; }
-        public float normalizedTime { get; internal set; }
     }
 
     public class Animator : Behaviour
@@ -86,7 +85,6 @@ namespace UnityEngine
         public void Play(int stateNameHash, int layer, float normalizedTime)
         {
             state.fullPathHash = stateNameHash;
-            state.normalizedTime = normalizedTime;
         }
     }
 

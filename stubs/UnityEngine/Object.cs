@@ -115,7 +115,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
 
         public string tag { get { return _tag; } set { _tag = value; } }
-        public bool CompareTag(string t) { return _tag == t; }
 
         public bool activeSelf { get { return active; } }
 
@@ -246,8 +245,6 @@ namespace UnityEngine
             Engine.Step(co);
             return co;
         }
-
-        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
     }
 
     public class YieldInstruction { }

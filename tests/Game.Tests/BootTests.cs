@@ -70,35 +70,33 @@ namespace Game.Tests
         public void BootRegistersWithTheServerThenLogsInNextTime()
         {
             var server = Server;
-            {
-                Host.Boot();
-                Assert.True(Host.RunUntil(() => MainManager.RegisterEnd));
-                string id = SaveData.GenerateId;
-                Assert.False(string.IsNullOrEmpty(id));
-                Assert.Equal(id, MainManager.User.GenerateId);
-                Assert.True(Host.RunUntil(() => server.Received.Any(r => r.Key == "/Referrer/SendReferrerTypeUser")));
-                Assert.Equal(1, LogCount("[Firebase] SetUserId " + id));
+            Host.Boot();
+            Assert.True(Host.RunUntil(() => MainManager.RegisterEnd));
+            string id = SaveData.GenerateId;
+            Assert.False(string.IsNullOrEmpty(id));
+            Assert.Equal(id, MainManager.User.GenerateId);
+            Assert.True(Host.RunUntil(() => server.Posts("/Referrer/SendReferrerTypeUser").Count == 1));
+            Assert.Equal(1, LogCount("[Firebase] SetUserId " + id));
 
-                Host.Reset();
-                SaveData.GenerateId = id;
-                MainManager.User.GenerateId = id;
-                Host.Boot();
-                Assert.True(MainManager.RegisterEnd);
-                Assert.True(Host.RunUntil(() => LogCount("【ユーザーログイン】 成功") == 1));
-                Assert.DoesNotContain(server.Received, r => r.Key == "/User/Register" && r.Value.Count > 0);
-            }
+            Host.Reset();
+            server.ClearPosts();
+            SaveData.GenerateId = id;
+            MainManager.User.GenerateId = id;
+            Host.Boot();
+            Assert.True(MainManager.RegisterEnd);
+            Assert.True(Host.RunUntil(() => LogCount("【ユーザーログイン】 成功") == 1));
+            Assert.Equal(id, Assert.Single(server.Posts("/User/Login"))["generate_id"]);
+            Assert.Empty(server.Posts("/User/Register"));
         }
 
         [Fact]
         public void UnknownIdTakesTheLoginFailurePath()
         {
-            {
-                MainManager.OldGenerateId = "not-registered";
-                Host.Boot();
-                Assert.Equal("not-registered", MainManager.User.GenerateId);
-                Assert.Equal("not-registered", SaveData.GenerateId);
-                Assert.True(Host.RunUntil(() => LogCount("【ユーザーログイン】 失敗") == 1));
-            }
+            MainManager.OldGenerateId = "not-registered";
+            Host.Boot();
+            Assert.Equal("not-registered", MainManager.User.GenerateId);
+            Assert.Equal("not-registered", SaveData.GenerateId);
+            Assert.True(Host.RunUntil(() => LogCount("【ユーザーログイン】 失敗") == 1));
         }
     }
 }

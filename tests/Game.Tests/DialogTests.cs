@@ -141,25 +141,22 @@ namespace Game.Tests
         public void FeedbackIsSentAndEmptyTextSendsNothing()
         {
             var server = Server;
-            {
-                SaveData.GenerateId = "user-2";
-                var second = Second(out _, out var d2, out var d3, out _, out var input);
-                d2.SetActive(true);
-                second.DialogPositive2();
-                Assert.True(d2.activeSelf);
+            SaveData.GenerateId = "user-2";
+            var second = Second(out _, out var d2, out var d3, out _, out var input);
+            d2.SetActive(true);
+            second.DialogPositive2();
+            Assert.True(d2.activeSelf);
 
-                input.text = "もっと相手を増やしてほしい";
-                second.DialogPositive2();
-                Assert.False(d2.activeSelf);
-                Assert.True(d3.activeSelf);
-                Assert.True(Host.RunUntil(() => server.Received.Count == 1));
-                var post = server.Received[0];
-                Assert.Equal("/FeedBack/Send", post.Key);
-                Assert.Equal("user-2", post.Value["generate_id"]);
-                Assert.Equal("0", post.Value["type"]);
-                Assert.Equal("もっと相手を増やしてほしい", post.Value["comment"]);
-                Assert.Equal("1.0.0", post.Value["app_ver"]);
-            }
+            input.text = "もっと相手を増やしてほしい";
+            second.DialogPositive2();
+            Assert.False(d2.activeSelf);
+            Assert.True(d3.activeSelf);
+            Assert.True(Host.RunUntil(() => server.Posts("/FeedBack/Send").Count == 1));
+            var post = server.Posts("/FeedBack/Send")[0];
+            Assert.Equal("user-2", post["generate_id"]);
+            Assert.Equal("0", post["type"]);
+            Assert.Equal("もっと相手を増やしてほしい", post["comment"]);
+            Assert.Equal("1.0.0", post["app_ver"]);
         }
 
         [Fact]

@@ -16,7 +16,7 @@ namespace Game.Tests
 
         protected GameTest()
         {
-            lock (Server.Received) Server.Received.Clear();
+            Server.ClearPosts();
             Host.Echo = System.Environment.GetEnvironmentVariable("GAME_ECHO") == "1";
             Host.PrefsPath = Path.Combine(Path.GetTempPath(), "game-tests-playerprefs.json");
             Host.Reset();

@@ -175,33 +175,31 @@ namespace Game.Tests
         public void PointShopTurnsCoinsIntoPointsAndShowsNotEnough()
         {
             var server = Server;
-            {
-                var confirmation = Go("Confirm", false);
-                var bought = Go("Bought", false);
-                var notEnough = Go("NotEnough", false);
-                var shop = Make<PointShop>(new { confirmation, volumeText = Txt(), priceText = Txt(), purchaseDialog = bought, notEnoughDialog = notEnough });
-                var bonus = Txt();
-                var node = Make<PointShopNode>(new { pointShop = shop, volumeText = Txt(), priceText = Txt(), valueText = bonus, valueCount = 20, volume = 300, price = 320 });
-                Assert.Equal("20ポイントお得!", bonus.text);
+            var confirmation = Go("Confirm", false);
+            var bought = Go("Bought", false);
+            var notEnough = Go("NotEnough", false);
+            var shop = Make<PointShop>(new { confirmation, volumeText = Txt(), priceText = Txt(), purchaseDialog = bought, notEnoughDialog = notEnough });
+            var bonus = Txt();
+            var node = Make<PointShopNode>(new { pointShop = shop, volumeText = Txt(), priceText = Txt(), valueText = bonus, valueCount = 20, volume = 300, price = 320 });
+            Assert.Equal("20ポイントお得!", bonus.text);
 
-                SaveData.GenerateId = "user-3";
-                SaveData.CoinCount = 400;
-                node.PurchaseCheck();
-                Assert.True(confirmation.activeSelf);
-                shop.PointPurchase();
-                Assert.True(bought.activeSelf);
-                Assert.Equal(80, SaveData.CoinCount);
-                Assert.Equal(400, SaveData.PointCount);
-                Assert.True(Host.RunUntil(() => server.Received.Count == 1));
-                Assert.Equal("/GameHistory/InsertDiamondUse", server.Received[0].Key);
-                Assert.Equal("320", server.Received[0].Value["use_diamond"]);
-                Assert.Equal("80", server.Received[0].Value["have_diamond"]);
+            SaveData.GenerateId = "user-3";
+            SaveData.CoinCount = 400;
+            node.PurchaseCheck();
+            Assert.True(confirmation.activeSelf);
+            shop.PointPurchase();
+            Assert.True(bought.activeSelf);
+            Assert.Equal(80, SaveData.CoinCount);
+            Assert.Equal(400, SaveData.PointCount);
+            Assert.True(Host.RunUntil(() => server.Posts("/GameHistory/InsertDiamondUse").Count == 1));
+            var post = server.Posts("/GameHistory/InsertDiamondUse")[0];
+            Assert.Equal("320", post["use_diamond"]);
+            Assert.Equal("80", post["have_diamond"]);
 
-                shop.PointPurchase();
-                Assert.True(notEnough.activeSelf);
-                Assert.False(shop.gameObject.activeSelf);
-                Assert.Equal(80, SaveData.CoinCount);
-            }
+            shop.PointPurchase();
+            Assert.True(notEnough.activeSelf);
+            Assert.False(shop.gameObject.activeSelf);
+            Assert.Equal(80, SaveData.CoinCount);
         }
 
         [Fact]

@@ -73,7 +73,7 @@ namespace Game.Tests
 
             rows[0].OnClick();
             Assert.Equal(100, SaveData.CoinCount);
-            Assert.True(Host.RunUntil(() => rows[0] == null && server.Received.Any(r => r.Key == "/Present/Get")));
+            Assert.True(Host.RunUntil(() => rows[0] == null && server.Posts("/Present/Get").Count == 1));
 
             window.GetHistory();
             Assert.True(Host.RunUntil(() => Rows(window, "indexHistoryList").Count == 1));
@@ -114,7 +114,7 @@ namespace Game.Tests
             Assert.Equal("market://details?id=com.example.newgame", Assert.Single(Host.OpenedUrls));
             Assert.Equal(100, SaveData.CoinCount);
             Assert.False(offer.Judge());
-            Assert.True(Host.RunUntil(() => server.Received.Any(r => r.Key == "/Incentive/Last")));
+            Assert.True(Host.RunUntil(() => server.Posts("/Incentive/Last").Count == 1));
 
             Offer(out var again, out _);
             Host.Frame();
@@ -147,10 +147,9 @@ namespace Game.Tests
             Assert.True(Host.RunUntil(() => answer != null));
             Assert.Equal(1, answer.result);
             Assert.Equal(JsonConnectionStatus.Success, request.Status);
-            var post = Assert.Single(server.Received);
-            Assert.Equal("/TableTennis3DUser/Send", post.Key);
-            Assert.Equal("12", post.Value["play_time"]);
-            Assert.Equal("3", post.Value["login_count"]);
+            var post = Assert.Single(server.Posts("/TableTennis3DUser/Send"));
+            Assert.Equal("12", post["play_time"]);
+            Assert.Equal("3", post["login_count"]);
         }
 
         [Fact]

@@ -137,9 +137,9 @@ namespace Game.Tests
             Buttons()[2].PurchaseButton();
             Assert.True(Host.RunUntil(() => success.activeSelf));
             Assert.Equal(10 + PurchaseShopManager.GetArray[2], SaveData.CoinCount);
-            var check = Server.Received.Single(r => r.Key == "/AndroidConsumable/");
-            Assert.Equal(SaveData.GenerateId, check.Value["generate_id"]);
-            Assert.Equal(PurchaseShopManager.ProductName[2], check.Value["product_id"]);
+            var check = Assert.Single(Server.Posts("/AndroidConsumable/"));
+            Assert.Equal(SaveData.GenerateId, check["generate_id"]);
+            Assert.Equal(PurchaseShopManager.ProductName[2], check["product_id"]);
             Assert.Equal(1, LogCount("[GoogleAnalytics] LogPurchase 2"));
             Assert.Equal(1, LogCount("[AppsFlyer] Purchase"));
             Assert.Equal(1, LogCount("[Adbrix] purchase"));
