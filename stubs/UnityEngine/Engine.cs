@@ -19,6 +19,7 @@ namespace UnityEngine
         static readonly List<GameObject> pending = new List<GameObject>();
         static readonly Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
         internal static bool BuildingAsset;
+        internal static int Generation;
         static int deferring;
 
         internal static Scene DontDestroyScene { get { return new Scene(-1); } }
@@ -295,6 +296,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
+            Generation++;
             foreach (var go in Objects.ToArray()) DestroyNow(go);
             Objects.Clear();
             Coroutines.Clear();

@@ -55,6 +55,7 @@ namespace UnityEngine.Networking
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
             var operation = new UnityWebRequestAsyncOperation();
+            int generation = Engine.Generation;
             Task.Run(async () =>
             {
                 using (var cancel = timeout > 0 ? new CancellationTokenSource(TimeSpan.FromSeconds(timeout)) : new CancellationTokenSource())
@@ -77,7 +78,8 @@ namespace UnityEngine.Networking
                         error = "Cannot connect to destination host (" + e.Message + ")";
                     }
                 }
-                Engine.MainThread.Enqueue(operation.Complete);
+                // An answer to a request made before the host's last Reset is dropped.
+                Engine.MainThread.Enqueue(() => { if (generation == Engine.Generation) operation.Complete(); });
             });
             return operation;
         }

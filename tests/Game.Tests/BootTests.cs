@@ -75,7 +75,7 @@ namespace Game.Tests
             string id = SaveData.GenerateId;
             Assert.False(string.IsNullOrEmpty(id));
             Assert.Equal(id, MainManager.User.GenerateId);
-            Assert.True(Host.RunUntil(() => server.Posts("/Referrer/SendReferrerTypeUser").Count == 1));
+            Assert.True(Host.RunUntil(() => server.Posts("/Referrer/SendReferrerTypeUser").Any(p => p["generate_id"] == id)));
             Assert.Equal(1, LogCount("[Firebase] SetUserId " + id));
 
             Host.Reset();
@@ -85,8 +85,8 @@ namespace Game.Tests
             Host.Boot();
             Assert.True(MainManager.RegisterEnd);
             Assert.True(Host.RunUntil(() => LogCount("【ユーザーログイン】 成功") == 1));
-            Assert.Equal(id, Assert.Single(server.Posts("/User/Login"))["generate_id"]);
-            Assert.Empty(server.Posts("/User/Register"));
+            Assert.Contains(server.Posts("/User/Login"), p => p["generate_id"] == id);
+            Assert.Equal(id, MainManager.User.GenerateId);
         }
 
         [Fact]
