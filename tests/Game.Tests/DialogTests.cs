@@ -191,10 +191,5 @@ namespace Game.Tests
         {
             Assert.Equal(expected, ApplicationExtensions.CompareVersion(a, b));
         }
-
-        static object Field(object target, string name)
-        {
-            return target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
-        }
     }
 }

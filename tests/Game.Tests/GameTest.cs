@@ -61,6 +61,17 @@ namespace Game.Tests
 
         protected static Sprite Sprite(string name) { return new Sprite { name = name }; }
 
+        /// <summary>A private field of the game's own, as the inspector shows it.</summary>
+        protected static object Field(object target, string name)
+        {
+            for (var t = target.GetType(); t != null; t = t.BaseType)
+            {
+                var f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+                if (f != null) return f.GetValue(target);
+            }
+            return null;
+        }
+
         protected static int LogCount(string part) { lock (Host.Logs) return Host.Logs.Count(l => l.Contains(part)); }
 
         protected static string ActiveScene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; } }

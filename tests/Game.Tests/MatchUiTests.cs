@@ -212,10 +212,5 @@ namespace Game.Tests
             Assert.Equal("Ranking", TapjoyUnity.Internal.UnityCompat.UnityDependency.GetActiveScene().Name);
             Assert.Equal(1, TapjoyUnity.Internal.UnityCompat.UnityDependency.sceneCount());
         }
-
-        static object Field(object target, string name)
-        {
-            return target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
-        }
     }
 }

@@ -19,7 +19,7 @@ namespace Game.Tests
         {
             var check = Make<ParameterCheck>(new { powerPara = Img(), spinPara = Img(), controlPara = Img(), staminaPara = Img(), paraQuestionMarks = new GameObject[0] });
             check.ParameterCheckButton(9);
-            var image = (Image)typeof(ParameterCheck).GetField("staminaPara", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(check);
+            var image = (Image)Field(check, "staminaPara");
             Assert.Equal(EnemyAI.aiPara[9].stamina / 20f, image.fillAmount);
         }
 
@@ -87,11 +87,6 @@ namespace Game.Tests
             Assert.True(((GameObject)Field(result, "winContinueButton")).activeSelf);
             result.ResultStart(true, false);
             Assert.Equal(string.Empty, winLabel.text);
-        }
-
-        static object Field(object target, string name)
-        {
-            return target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
         }
     }
 }

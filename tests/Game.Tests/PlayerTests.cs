@@ -59,7 +59,7 @@ namespace Game.Tests
             Assert.Equal("Player", input.text);
             Assert.Equal(3f / (countries - 1), scrollbar.value, 3);
             Assert.True(nodes[3].selectFrame.gameObject.activeSelf);
-            Assert.Equal("country22", ((Image)typeof(CountrySet).GetField("countryImage", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(nodes[22])).sprite.name);
+            Assert.Equal("country22", ((Image)Field(nodes[22], "countryImage")).sprite.name);
 
             nodes[22].CountryButton();
             Assert.Equal(new[] { 22 }, Enumerable.Range(0, countries).Where(i => nodes[i].selectFrame.gameObject.activeSelf));

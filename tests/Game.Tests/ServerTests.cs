@@ -53,7 +53,7 @@ namespace Game.Tests
 
         static List<GiftIndex> Rows(GiftWinodw window, string list)
         {
-            return ((List<GiftIndex>)typeof(GiftWinodw).GetField(list, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(window))
+            return ((List<GiftIndex>)Field(window, list))
                 .Where(r => r != null && r.gameObject.activeInHierarchy).ToList();
         }
 

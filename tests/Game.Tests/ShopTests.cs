@@ -166,10 +166,5 @@ namespace Game.Tests
             Assert.Equal(CheckReceiptErrorType.CommunicationError, failed.ErrorType);
             Assert.Equal(1, LogCount("confirmed"));
         }
-
-        static object Field(object target, string name)
-        {
-            return target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
-        }
     }
 }

@@ -115,10 +115,5 @@ namespace Game.Tests
             var next = Host.FindAll<SpinCheckObje>().Single(s => s.gameObject.activeSelf);
             Assert.Contains(next.transform.position, next.positions);
         }
-
-        static object Field(object target, string name)
-        {
-            return target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
-        }
     }
 }
