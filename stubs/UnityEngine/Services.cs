@@ -47,8 +47,7 @@ namespace UnityEngine
 
         public static void Save()
         {
-            var settings = new JsonSerializerSettings { FloatFormatHandling = FloatFormatHandling.String };
-            File.WriteAllText(Host.PrefsPath, JsonConvert.SerializeObject(Values, Formatting.Indented, settings));
+            File.WriteAllText(Host.PrefsPath, JsonConvert.SerializeObject(Values, Formatting.Indented));
         }
     }
 
