@@ -27,6 +27,36 @@ public class RacketSelectManager : MonoBehaviour
     int shownModel = -1;
 
     /// <summary>
+    /// スロットiにracketModlData[i]を表示する。セーブにあるモデルは持っている状態にする
+    /// </summary>
+    void Start()
+    {
+        RacketData racketData = SaveData.PlayerRacketParameterLoad();
+        for (int i = 0; i < racketSelectParameters.Count; i++)
+        {
+            RacketModelData model = RacketData.racketModlData[i];
+            RacketSelectParameter slot = racketSelectParameters[i];
+            int index = racketData.modelNumber.IndexOf(i);
+            string racketName = model.name;
+            if (Language.NowLanguage != Language.LANGUAGE.Japanese)
+            {
+                racketName = model.nameEng;
+            }
+            slot.number = i;
+            slot.purchaseVolume = model.purchaseVolume;
+            if (index < 0)
+            {
+                slot.TextWrite(racketName, model.minPower, model.minSpin, model.minStamina, model.minController, true);
+            }
+            else
+            {
+                RacketSelectSet(i, true);
+                slot.TextWrite(racketName, racketData.powerRankList[index], racketData.spinRankList[index], racketData.staminaRankList[index], racketData.controlRankList[index]);
+            }
+        }
+    }
+
+    /// <summary>
     /// 押されたスロットだけをセットし、他は外す
     /// </summary>
     public void Select(bool on)
@@ -38,23 +68,24 @@ public class RacketSelectManager : MonoBehaviour
     }
 
     /// <summary>
-    /// 中央でセットされたスロットのラケットをプレイヤーのラケットにする。tollは見るだけ
+    /// 中央でセットされたスロットのモデルをセーブで探し、プレイヤーのラケットにする。tollは見るだけ
     /// </summary>
     public void RacketSelect(int number, int nodeNumber, bool toll)
     {
-        if (toll)
+        RacketData racketData = SaveData.PlayerRacketParameterLoad();
+        int index = racketData.modelNumber.IndexOf(number);
+        if (toll || index < 0)
         {
             return;
         }
-        RacketData racketData = SaveData.PlayerRacketParameterLoad();
-        SaveData.PlayerSelectRacket = number;
-        RacketData.id = racketData.RacketLoadID(number);
-        RacketData.name = racketData.RacketLoadName(number);
-        RacketData.nameEng = racketData.RacketLoadNameEng(number);
-        RacketData.powerRank = racketData.RacketLoadPowerRank(number);
-        RacketData.spinRank = racketData.RacketLoadSpinRank(number);
-        RacketData.staminaRank = racketData.RacketLoadStaminaRank(number);
-        RacketData.controlRank = racketData.RacketLoadControlRank(number);
+        SaveData.PlayerSelectRacket = index;
+        RacketData.id = racketData.RacketLoadID(index);
+        RacketData.name = racketData.RacketLoadName(index);
+        RacketData.nameEng = racketData.RacketLoadNameEng(index);
+        RacketData.powerRank = racketData.RacketLoadPowerRank(index);
+        RacketData.spinRank = racketData.RacketLoadSpinRank(index);
+        RacketData.staminaRank = racketData.RacketLoadStaminaRank(index);
+        RacketData.controlRank = racketData.RacketLoadControlRank(index);
         SaveData.UseRacket = RacketData.id;
     }
 
@@ -92,7 +123,7 @@ public class RacketSelectManager : MonoBehaviour
     }
 
     /// <summary>
-    /// racketModlData[number]を最低ステータスでセーブのラケットリストに加え、その番号を返す
+    /// racketModlData[number]を最低ステータスでセーブのラケットリストに加え、スロットにはモデルの番号を返す
     /// </summary>
     public void PurchaseRacket(int number, out int index)
     {
@@ -107,6 +138,6 @@ public class RacketSelectManager : MonoBehaviour
         racketData.controlRankList.Add(model.minController);
         racketData.modelNumber.Add(number);
         SaveData.PlayerRacketParameterRecord(racketData);
-        index = racketData.racketIDList.Count - 1;
+        index = number;
     }
 }

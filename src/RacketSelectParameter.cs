@@ -166,8 +166,7 @@ public class RacketSelectParameter: MonoBehaviour
             manager.RacketSelectSet(number, true);
 
             RacketModelManager.Instance.RacketImageSet(number, racketImage);
-            // The out argument can overwrite number, so this slot may point at a different index
-            // afterwards.
+            // The manager hands back the model number, so this slot keeps its model.
             manager.PurchaseRacket(number, out number);
             Debug.Log("購入しました。");
             // Coins are deducted only after the manager calls. If those calls throw, the coins are

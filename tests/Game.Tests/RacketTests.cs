@@ -88,7 +88,7 @@ namespace Game.Tests
                 spinMeter = Img(),
                 staminaMeter = Img(),
                 controlMeter = Img(),
-                locks = new GameObject[0],
+                locks = new[] { Go("Lock") },
                 selectOn = Go(),
                 racketImage = Img(),
                 canvasFrame = frame,
@@ -102,23 +102,30 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ButtonTogglesTheSelectionAndTheCentredSetSlotBecomesThePlayersRacket()
+        public void OpenedSlotsShowTheirModelsAndTheCentredSetOwnedSlotBecomesThePlayersRacket()
         {
             var frame = Go("Frame");
             var modelParent = Go("ModelParent");
             Go("Empty", true, modelParent);
             var select = Make<RacketSelectManager>(new { modelParent });
-            var first = Slot(select, 0, false, Vector3.zero, frame);
-            var second = Slot(select, 1, false, new Vector3(0, 300, 0), frame);
-            var viewOnly = Slot(select, 2, true, new Vector3(0, 600, 0), frame);
-            Host.Set(select, "racketSelectParameters", new List<RacketSelectParameter> { first, second, viewOnly });
-            select.RacketSelectSet(0, true);
+            var first = Slot(select, 5, false, Vector3.zero, frame);
+            var viewOnly = Slot(select, 6, true, new Vector3(0, 300, 0), frame);
+            var bought = Slot(select, 7, false, new Vector3(0, 600, 0), frame);
+            Host.Set(select, "racketSelectParameters", new List<RacketSelectParameter> { first, viewOnly, bought });
+            SaveData.CoinCount = 0;
+            Host.Frame();
+            Assert.Equal(new[] { 0, 1, 2 }, new[] { first.number, viewOnly.number, bought.number });
+            Assert.Equal("コモン1200", ((Text)Field(first, "nameText_White")).text);
+            Assert.Equal(RacketData.racketModlData[0].minPower / 20, ((Image)Field(first, "powerMeter")).fillAmount, 3);
+            Assert.False(((GameObject[])Field(first, "locks"))[0].activeSelf);
+            Assert.Equal("ハイスピード20", ((Text)Field(bought, "nameText_Blue")).text);
+            Assert.True(((GameObject[])Field(bought, "locks"))[0].activeSelf);
 
-            second.RacketSelectButton();
-            Assert.True(second.setOn);
+            viewOnly.RacketSelectButton();
+            Assert.True(viewOnly.setOn);
             first.RacketSelectButton();
             Assert.True(first.setOn);
-            Assert.False(second.setOn);
+            Assert.False(viewOnly.setOn);
             first.RacketSelectButton();
             Assert.False(first.setOn);
 
@@ -126,16 +133,29 @@ namespace Game.Tests
             SaveData.PlayerSelectRacket = 3;
             Host.Frames(2);
             Assert.Equal(0, SaveData.PlayerSelectRacket);
-            Assert.Equal(10, select.selectNodeNumber);
+            Assert.Equal(15, select.selectNodeNumber);
             Assert.Equal("Comon1200", RacketData.nameEng);
             Assert.Equal(Color.white, modelParent.GetComponentInChildren<Renderer>().material.color);
 
-            frame.transform.position = new Vector3(0, 600, 0);
+            frame.transform.position = new Vector3(0, 300, 0);
             viewOnly.RacketSelectButton();
             Host.Frames(2);
-            Assert.Equal(0, SaveData.PlayerSelectRacket);
-            Assert.Equal("Model2(Clone)", modelParent.GetComponentInChildren<Renderer>().transform.parent.name);
+            Assert.Equal("Model1(Clone)", modelParent.GetComponentInChildren<Renderer>().transform.parent.name);
             Assert.Equal(Color.black, modelParent.GetComponentInChildren<Renderer>().material.color);
+
+            frame.transform.position = new Vector3(0, 600, 0);
+            bought.RacketSelectButton();
+            Host.Frames(2);
+            Assert.Equal(0, SaveData.PlayerSelectRacket);
+            Assert.Equal(Color.black, modelParent.GetComponentInChildren<Renderer>().material.color);
+            bought.PurchaseRacket();
+            Host.Frames(2);
+            Assert.Equal(2, bought.number);
+            Assert.Equal(1, SaveData.PlayerSelectRacket);
+            Assert.Equal("HighSpeed20", RacketData.nameEng);
+            Assert.Equal("Model2(Clone)", modelParent.GetComponentInChildren<Renderer>().transform.parent.name);
+            Assert.Equal(Color.white, modelParent.GetComponentInChildren<Renderer>().material.color);
+            Assert.False(first.setOn || viewOnly.setOn);
         }
 
         [Fact]
