@@ -14,10 +14,20 @@ public class AdBanner : AdEventBase {
         }
         else
         {
-            // If ads aren't ready, loading waits for AdManager's OnLoaded event. The lambda is
-            // never unsubscribed.
-            AdManager.OnLoaded += (adInformation) => { adLauncher.LoadAd(); };
+            // If ads aren't ready, loading waits for AdManager's OnLoaded event until the banner
+            // is destroyed.
+            AdManager.OnLoaded += OnAdManagerLoaded;
         }
+    }
+
+    private void OnAdManagerLoaded(AdStatus adInformation)
+    {
+        adLauncher.LoadAd();
+    }
+
+    private void OnDestroy()
+    {
+        AdManager.OnLoaded -= OnAdManagerLoaded;
     }
 
     public void Show()

@@ -50,10 +50,6 @@ public class GiftIndex : MonoBehaviour {
   }
 
   private void GetGift() {
-    // The item is granted locally before the server claim, and whether the claim fails or succeeds
-    // is not checked first.
-    giftWindow.GetItem(presentType, elementId, elementVolume);
-
     string userId = string.Empty;
     userId = MainManager.User.GenerateId;
     present.GetPresent(
@@ -83,10 +79,12 @@ public class GiftIndex : MonoBehaviour {
   }
 
   /// <summary>
-  /// On success, the row is removed and the gift list is fetched again from the window.
+  /// On success, the item is granted, the row is removed and the gift list is fetched again from
+  /// the window.
   /// </summary>
   private void GetEnd(JALNEDOR.Json.JsonBase json) {
+    giftWindow.GetItem(presentType, elementId, elementVolume);
     Destroy( this.gameObject );
-    giftWindow.GetList();
+    giftWindow.ReloadList();
   }
 }

@@ -118,6 +118,12 @@ public class GiftWinodw : MonoBehaviour
 		present.LoadPresentList (userId, GetListSuccess, null);
 	}
 
+	public void ReloadList ()
+	{
+		historyFlag = true;
+		GetList ();
+	}
+
 	void GetListSuccess (PresentJson presentJson)
 	{
 		if (this == null) {

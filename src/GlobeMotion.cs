@@ -106,9 +106,7 @@ public class GlobeMotion : MonoBehaviour
         yield return null;
         particle.SetActive(false);
         backRotation = true;
-        // backRotation was just set, so this branch always runs and the model reset phase is
-        // skipped.
-        if (endcountry == number || backRotation)
+        if (endcountry == number)
         {
             backRotation = false;
             toRotation = true;

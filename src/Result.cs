@@ -70,6 +70,8 @@ public class Result : MonoBehaviour
     int continueCost;
     //ネクストレベルのコスト
     int nextLevelCost;
+    //最終レベルのボタン移動は一度だけ
+    bool maxLevelMoved;
 
 
     void OnEnable()
@@ -164,7 +166,11 @@ public class Result : MonoBehaviour
             )
         {
             winNextLevelButton.SetActive(false);
+            winContinueButton.SetActive(true);
             winNonPointNextLevel.SetActive(true);
+            winNonPointCotinue.SetActive(false);
+            losContinueButton.SetActive(true);
+            losNonPointContinue.SetActive(false);
         }
         else
         {
@@ -243,6 +249,8 @@ public class Result : MonoBehaviour
             winNextLevelCost.gameObject.SetActive(false);
             winNextLevelPointIcon.SetActive(false);
             winNonPointNextLevel.SetActive(false);
+            if (maxLevelMoved) { return; }
+            maxLevelMoved = true;
 
             //WINのタブを移動
             Transform winContinueButtonParent = winContinueButton.transform.parent;

@@ -144,8 +144,8 @@ namespace JALNEDOR
             KeyValuePair<string, string>[] array = Category;
             for (int i = 0, max = array.Length; i < max; i++)
             {
-                // If no key matches the caption, the body template stays empty.
-                if (array[i].Key == _dropdown.captionText.text)
+                // With no dropdown, or if no key matches the caption, the body template stays empty.
+                if (_dropdown != null && array[i].Key == _dropdown.captionText.text)
                 {
                     bodyText = array[i].Value;
                     break;

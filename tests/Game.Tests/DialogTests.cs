@@ -51,6 +51,11 @@ namespace Game.Tests
             Assert.StartsWith("どのようなバグですか？", body);
             Assert.Contains("Gmail    : taro@gmail.com", body);
             Assert.Contains("UserID   : user-1", body);
+
+            var plain = Go("Plain").AddComponent<InputField>();
+            plain.text = "hanako";
+            Make<ContactManager>(new { _gmailInputField = plain, _exampleMailAddressText = Txt() }).OpenMailer();
+            Assert.StartsWith("mailto:contact@support.example?subject=TableTennis3D&body=", Host.OpenedUrls[1]);
         }
 
         [Fact]

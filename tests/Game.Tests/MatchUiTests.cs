@@ -158,7 +158,11 @@ namespace Game.Tests
 
             globe.RotationButton();
             Assert.False(anim.enabled);
-            Host.Frames(20, 0.02f);
+            Host.Frames(8, 0.02f);
+            Assert.InRange(anim.transform.eulerAngles.y, 1f, 39f);
+            Assert.Equal(0f, globe.transform.eulerAngles.y, 2);
+            Host.Frames(30, 0.02f);
+            Assert.Equal(0f, anim.transform.eulerAngles.y, 2);
             Assert.Equal(30f, globe.transform.eulerAngles.y, 2);
             Assert.True(particle.activeSelf);
 

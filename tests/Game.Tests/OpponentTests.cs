@@ -73,6 +73,13 @@ namespace Game.Tests
             Assert.False(((GameObject)Field(result, "winContinueButton")).activeSelf);
             Assert.True(((GameObject)Field(result, "losNonPointContinue")).activeSelf);
 
+            SaveData.PointCount = 35;
+            Host.Frames(2);
+            Assert.True(((GameObject)Field(result, "winContinueButton")).activeSelf);
+            Assert.False(((GameObject)Field(result, "winNonPointCotinue")).activeSelf);
+            Assert.True(((GameObject)Field(result, "losContinueButton")).activeSelf);
+            Assert.False(((GameObject)Field(result, "winNextLevelButton")).activeSelf);
+
             SaveData.PointCount = 40;
             Host.Frames(2);
             Assert.True(((GameObject)Field(result, "winContinueButton")).activeSelf);
@@ -87,6 +94,18 @@ namespace Game.Tests
             Assert.True(((GameObject)Field(result, "winContinueButton")).activeSelf);
             result.ResultStart(true, false);
             Assert.Equal(string.Empty, winLabel.text);
+
+            PlayGameController.GimmickLevel = 4;
+            var last = Result(out _, out _);
+            last.gameObject.SetActive(true);
+            SaveData.PointCount = 100;
+            Host.Frames(2);
+            last.gameObject.SetActive(false);
+            last.gameObject.SetActive(true);
+            var lastContinue = (GameObject)Field(last, "winContinueButton");
+            Assert.Equal(20f, lastContinue.transform.parent.localPosition.y);
+            Assert.Equal(25f, lastContinue.transform.localPosition.y);
+            Assert.False(((GameObject)Field(last, "winNextLevelButton")).activeSelf);
         }
     }
 }

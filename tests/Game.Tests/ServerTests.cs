@@ -71,9 +71,18 @@ namespace Game.Tests
             Assert.Equal("coin", rows[0].icon.sprite.name);
             Assert.True(window.newLabel.activeSelf);
 
+            var id = MainManager.User.GenerateId;
+            var points = SaveData.PointCount;
+            var failures = LogCount("失敗");
+            MainManager.User.GenerateId = "nobody";
+            rows[1].OnClick();
+            Assert.True(Host.RunUntil(() => LogCount("失敗") > failures));
+            Assert.Equal(points, SaveData.PointCount);
+            MainManager.User.GenerateId = id;
+
             rows[0].OnClick();
+            Assert.True(Host.RunUntil(() => rows[0] == null && Rows(window, "indexList").Count == 1));
             Assert.Equal(100, SaveData.CoinCount);
-            Assert.True(Host.RunUntil(() => rows[0] == null && server.Posts("/Present/Get").Count == 1));
 
             window.GetHistory();
             Assert.True(Host.RunUntil(() => Rows(window, "indexHistoryList").Count == 1));
@@ -89,7 +98,7 @@ namespace Game.Tests
             var left = Rows(window, "indexList")[0];
             Assert.Equal("ようこそ！ポイントのプレゼント", left.textLabel.text);
             left.OnClick();
-            Assert.Equal(150, SaveData.PointCount);
+            Assert.True(Host.RunUntil(() => SaveData.PointCount == points + 50));
         }
 
         IncentiveManager2 Offer(out GameObject dialog, out Text title)
