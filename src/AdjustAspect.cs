@@ -63,61 +63,61 @@ public class AdjustAspect : MonoBehaviour
             return;
         }
 
-        Vector3 nowRect = Vector3.zero;
+        Vector3 targetRect = Vector3.zero;
 
         // z is always short side over long side (at most 1), so the target and the screen compare
         // the same way in either orientation.
         if (width > height)
         {
-            nowRect.Set(width, height, height / width);
+            targetRect.Set(width, height, height / width);
         }
         else
         {
-            nowRect.Set(width, height, width / height);
+            targetRect.Set(width, height, width / height);
         }
 
-        Vector3 notRect = Vector3.zero;
+        Vector3 screenRect = Vector3.zero;
 
         if (Screen.width > Screen.height)
         {
-            notRect.Set(Screen.width, Screen.height, (float)Screen.height / (float)Screen.width);
+            screenRect.Set(Screen.width, Screen.height, (float)Screen.height / (float)Screen.width);
         }
         else
         {
-            notRect.Set(Screen.width, Screen.height, (float)Screen.width / (float)Screen.height);
+            screenRect.Set(Screen.width, Screen.height, (float)Screen.width / (float)Screen.height);
         }
 
         Vector2 viewRect = Vector2.zero;
 
         //通常の比率が合わないときの計算
-        if (nowRect.z > notRect.z)
+        if (targetRect.z > screenRect.z)
         {
             // The screen is longer than the target, so one side fills the screen and the other
             // shrinks. For 9:16 on 1080x2400: (1080/9)*(16/2400) = 0.8 of the height.
-            if (notRect.x > notRect.y)
+            if (screenRect.x > screenRect.y)
             {
                 //横のサイズに合わせて
-                viewRect.Set((notRect.y / nowRect.y) * (nowRect.x / notRect.x), 1);
+                viewRect.Set((screenRect.y / targetRect.y) * (targetRect.x / screenRect.x), 1);
             }
             else
             {
                 //縦のサイズに合わせて
-                viewRect.Set(1, (notRect.x / nowRect.x) * (nowRect.y / notRect.y));
+                viewRect.Set(1, (screenRect.x / targetRect.x) * (targetRect.y / screenRect.y));
             }
         }
         else
         {
             // The target is longer than the screen. For 9:16 on 1536x2048: (2048/16)*(9/1536) =
             // 0.75 of the width.
-            if (nowRect.x > nowRect.y)
+            if (targetRect.x > targetRect.y)
             {
                 //縦のサイズに合わせて
-                viewRect.Set(1, (notRect.x / nowRect.x) * (nowRect.y / notRect.y));
+                viewRect.Set(1, (screenRect.x / targetRect.x) * (targetRect.y / screenRect.y));
             }
-            else if (nowRect.x < nowRect.y)
+            else if (targetRect.x < targetRect.y)
             {
                 //横のサイズに合わせて
-                viewRect.Set((notRect.y / nowRect.y) * (nowRect.x / notRect.x), 1);
+                viewRect.Set((screenRect.y / targetRect.y) * (targetRect.x / screenRect.x), 1);
             }
         }
 

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Holds two reference Text fields only to expose their fonts, and sets the static Incetanse in
+/// Holds two reference Text fields only to expose their fonts, and sets the static Instance in
 /// Awake.
 /// </summary>
 public class FontManager : MonoBehaviour {
@@ -25,7 +25,7 @@ public class FontManager : MonoBehaviour {
         get { return this.fontChange.font; }
     }
 
-    public static FontManager Incetanse = null;
+    public static FontManager Instance = null;
 
     private List<Text> ChineseTextList = new List<Text>();
 
@@ -36,7 +36,7 @@ public class FontManager : MonoBehaviour {
 
     void Awake()
     {
-        Incetanse = this;
+        Instance = this;
     }
 
     void Update()
@@ -47,7 +47,7 @@ public class FontManager : MonoBehaviour {
     /// Returns at once on null and does nothing otherwise, so callers passing text by ref see it
     /// unchanged.
     /// </summary>
-    public void ChinieseSet(ref Text text)
+    public void ChineseSet(ref Text text)
     {
         if(text == null)
         {
@@ -55,7 +55,7 @@ public class FontManager : MonoBehaviour {
         }        
     }
 
-    public Text ChinieseSetProp(Text text)
+    public Text ChineseSetProp(Text text)
     {
         return text;
     }

@@ -27,11 +27,11 @@ public class IncentiveManager2 : IncentiveController {
     Shown = true;
 
     if( Judge() ) {
-      ShowDilog( this );
+      ShowDialog( this );
     }
   }
 
-  void ShowDilog( IncentiveController ic ) {
+  void ShowDialog( IncentiveController ic ) {
     IncentiveDto i = ic.IncentiveDto;
     titleText.text = i.title;
     messageText.text = i.message;

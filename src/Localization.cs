@@ -110,7 +110,7 @@ public class Localization : ScriptableObject {
   }
 
   private List<KeyAndUGUIText> _keyAndUGUITextList = new List<KeyAndUGUIText>();
-  private List<LocalizationImage> _lcalizationImageList = new List<LocalizationImage>();
+  private List<LocalizationImage> _localizationImageList = new List<LocalizationImage>();
 
   public static int GetLanguageIndex (string mainLanguage)
   {
@@ -188,16 +188,16 @@ public class Localization : ScriptableObject {
       _keyAndUGUITextList[i].Set(_data, GetLanguageIndex(), _languages);
       if (Application.isPlaying)
       {
-        if (FontManager.Incetanse != null)
+        if (FontManager.Instance != null)
         {
-          FontManager.Incetanse.ChinieseSet(ref _keyAndUGUITextList[i].text);
+          FontManager.Instance.ChineseSet(ref _keyAndUGUITextList[i].text);
         }
       }
     }
 
-    for (int i = 0, l = _lcalizationImageList.Count; i < l; i++ )
+    for (int i = 0, l = _localizationImageList.Count; i < l; i++ )
     {
-      _lcalizationImageList[i].ChangeImage();
+      _localizationImageList[i].ChangeImage();
     }
 
     return true;
@@ -230,15 +230,15 @@ public class Localization : ScriptableObject {
   /// </summary>
   public static void SetLocalizationImage(LocalizationImage localizationImage)
   {
-      for(int i = 0; i < Instance._lcalizationImageList.Count; i++)
+      for(int i = 0; i < Instance._localizationImageList.Count; i++)
       {
-        if(Instance._lcalizationImageList[i] == localizationImage)
+        if(Instance._localizationImageList[i] == localizationImage)
         {
           return;
         }
       }
   
-      Instance._lcalizationImageList.Add(localizationImage);
+      Instance._localizationImageList.Add(localizationImage);
   }
 
   private KeyAndUGUIText SetKeyAndUGUIText(string key, ref Text text) {

@@ -125,7 +125,7 @@ public class RacketSelectManager : MonoBehaviour
     /// <summary>
     /// racketModlData[number]を最低ステータスでセーブのラケットリストに加え、スロットにはモデルの番号を返す
     /// </summary>
-    public void PurchaseRacket(int number, out int index)
+    public void PurchaseRacket(int number, out int modelNumber)
     {
         RacketData racketData = SaveData.PlayerRacketParameterLoad();
         RacketModelData model = RacketData.racketModlData[number];
@@ -138,6 +138,6 @@ public class RacketSelectManager : MonoBehaviour
         racketData.controlRankList.Add(model.minController);
         racketData.modelNumber.Add(number);
         SaveData.PlayerRacketParameterRecord(racketData);
-        index = number;
+        modelNumber = number;
     }
 }

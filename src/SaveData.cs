@@ -391,19 +391,19 @@ public class SaveData : MonoBehaviour
 
 
     //コントロールの難易度がノーマルの時の自己記録
-    private const string ControlBestScorNormaleSave = "ControlBestScorNormaleSave";
+    private const string ControlBestScoreNormalSave = "ControlBestScorNormaleSave";
     /// <summary>
     /// コントロールの自己記録
     /// </summary>
-    public static int ControlBestScorNormale
+    public static int ControlBestScoreNormal
     {
         get
         {
-            return PlayerPrefs.GetInt(ControlBestScorNormaleSave, 0);
+            return PlayerPrefs.GetInt(ControlBestScoreNormalSave, 0);
         }
         set
         {
-            PlayerPrefs.SetInt(ControlBestScorNormaleSave, value);
+            PlayerPrefs.SetInt(ControlBestScoreNormalSave, value);
         }
     }
 

@@ -139,9 +139,9 @@ namespace Game.Tests
             var text = Txt();
             text.font = font;
             var manager = Make<FontManager>(new { fontDefault = text, fontChange = Txt() });
-            Assert.Same(manager, FontManager.Incetanse);
+            Assert.Same(manager, FontManager.Instance);
             Assert.Same(font, manager.FontDefault);
-            manager.ChinieseSet(ref text);
+            manager.ChineseSet(ref text);
             Assert.Same(font, text.font);
         }
 
