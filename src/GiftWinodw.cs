@@ -198,7 +198,7 @@ public class GiftWinodw : MonoBehaviour
 		}
 
 		for (int i = 0; i < dtoList.Count; i++) {
-			GiftIndex index = Instantiate (indexOriginal) as GiftIndex;
+			GiftIndex index = Instantiate (indexOriginal);
 			index.transform.parent = indexOriginal.transform.parent;
 			index.transform.localScale = indexOriginal.transform.localScale;
 			index.transform.localPosition = indexOriginal.transform.localPosition + Vector3.down * indexHeight * indexList.Count;

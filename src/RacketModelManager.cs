@@ -168,20 +168,20 @@ public class RacketModelManager : MonoBehaviour
     /// </summary>
     public void MaterialChenge(GameObject model, bool isLock = false)
     {
-        foreach (var child in model.transform)
+        foreach (Transform child in model.transform)
         {
-            if (((Transform)child).GetComponent<Renderer>() == null)
+            if (child.GetComponent<Renderer>() == null)
             {
-                Debug.Log(((Transform)child).name);
+                Debug.Log(child.name);
                 continue;
             }
             if (isLock)
             {
-                ((Transform)child).GetComponent<Renderer>().material.color = Color.black;
+                child.GetComponent<Renderer>().material.color = Color.black;
             }
             else
             {
-                ((Transform)child).GetComponent<Renderer>().material.color = Color.white;
+                child.GetComponent<Renderer>().material.color = Color.white;
             }
         }
     }

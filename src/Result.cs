@@ -256,9 +256,9 @@ public class Result : MonoBehaviour
             Transform winContinueButtonParent = winContinueButton.transform.parent;
             winContinueButtonParent.localPosition =
         new Vector3(
- winContinueButtonParent.transform.localPosition.x,
- winContinueButtonParent.transform.localPosition.y + 20,
- winContinueButtonParent.transform.localPosition.z
+ winContinueButtonParent.localPosition.x,
+ winContinueButtonParent.localPosition.y + 20,
+ winContinueButtonParent.localPosition.z
  );
 
             winContinueButton.transform.localPosition =

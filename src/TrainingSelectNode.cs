@@ -58,9 +58,9 @@ public class TrainingSelectNode : MonoBehaviour
     public void SetTraining(int trainingNumber)
     {
         this.trainingNumber = trainingNumber;
-        // Enum.ToObject accepts any int, but the next two lines index six-entry arrays, so
+        // The cast accepts any int, but the next two lines index six-entry arrays, so
         // trainingNumber must be 0 to 5.
-        menu = (TrainingGameController.TrainingMenu)System.Enum.ToObject(typeof(TrainingGameController.TrainingMenu), trainingNumber);
+        menu = (TrainingGameController.TrainingMenu)trainingNumber;
         traininNameText.text = Localization.GetText(trainingName[trainingNumber]);
         trainingGuideText.text = Localization.GetText(trainingGuide[trainingNumber]);
     }
