@@ -50,8 +50,7 @@ public class GiftIndex : MonoBehaviour {
   }
 
   private void GetGift() {
-    string userId = string.Empty;
-    userId = MainManager.User.GenerateId;
+    string userId = MainManager.User.GenerateId;
     present.GetPresent(
       userId,
       new int[]{id},

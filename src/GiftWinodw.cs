@@ -215,13 +215,8 @@ public class GiftWinodw : MonoBehaviour
 
 			index.getCountLabel.text = index.elementVolume.ToString ();
 
-			DateTime insertTime = dtoList [i].Start;
-			string insertTimeString = insertTime.ToString ("yyyy-MM-dd HH:mm:ss");
-			index.insertTimeLabel.text = insertTimeString;
-
-			DateTime getTime = dtoList [i].Start;
-			string getTimeString = getTime.ToString ("yyyy-MM-dd HH:mm:ss");
-			index.getTimeLabel.text = getTimeString;
+			index.insertTimeLabel.text = dtoList [i].Start.ToString ("yyyy-MM-dd HH:mm:ss");
+			index.getTimeLabel.text = dtoList [i].Start.ToString ("yyyy-MM-dd HH:mm:ss");
 
 			if (string.IsNullOrEmpty (index.icon.sprite.name)) {
 				Destroy (index.getButton.gameObject);

@@ -69,8 +69,7 @@ public class RigidBodyChenge : MonoBehaviour
             return;
         }
 
-        // The initial 10 is always overwritten by one of the two branches below.
-        float grabity = 10;
+        float grabity;
 
         if (gravityChenge)
         {

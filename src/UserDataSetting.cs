@@ -68,8 +68,7 @@ public class UserDataSetting : MonoBehaviour
         // Waits one frame after the clones are added before setting the position.
         yield return null;
         // Maps the index onto 0 to 1. Example: index 3 of 7 countries gives 3 / 6 = 0.5.
-        float value = (float)countrySelectNumber / ((float)System.Enum.GetValues(typeof(AIParameter.Country)).Length - 1);
-        scrollbar.value = value;
+        scrollbar.value = (float)countrySelectNumber / (System.Enum.GetValues(typeof(AIParameter.Country)).Length - 1);
     }
 
     void Update()

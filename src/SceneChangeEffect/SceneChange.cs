@@ -129,9 +129,6 @@ namespace SceneChangeEffect
             // The overlay must survive the scene load that happens in the middle of the fade, so
             // it is marked to persist. LoadEnd destroys it.
             DontDestroyOnLoad(gameObject);
-			color = image.alpha;
-			// The value read from image.alpha is overwritten at once, so the starting alpha is
-			// always 1.
 			color = 1f;
 			image.alpha = color;
 		}
@@ -140,7 +137,6 @@ namespace SceneChangeEffect
 		{
 			gameObject.SetActive (true);
             DontDestroyOnLoad(gameObject);
-			color = image.alpha;
 			color = 0f;
 			image.alpha = color;
 		}
