@@ -16,8 +16,8 @@ public class AdjustAspect : MonoBehaviour
     /// <summary>
     /// The ratio used by Reset. Editing it in the inspector refits at once through OnValidate.
     /// </summary>
-    public float width = 9f;
-    public float height = 16f;
+    public float width = Width;
+    public float height = Height;
 
     void OnEnable()
     {

@@ -18,17 +18,17 @@ public class OldMainManager : MonoBehaviour
         // Play time is loaded once here, added to each frame, and written back on pause and quit.
         allPlayTime = SaveData.AllPlayTime;
 
-        // Sets a default country only while no country choice has been recorded: 3 for Japanese
-        // and 22 for any other language.
+        // Sets a default country only while no country choice has been recorded: Japan for Japanese
+        // and the USA for any other language.
         if (SaveData.CountrySelectCheck == 0)
         {
             if (Language.NowLanguage == Language.LANGUAGE.Japanese)
             {
-                SaveData.CountrySelect = 3;
+                SaveData.CountrySelect = (int)AIParameter.Country.Japan;
             }
             else
             {
-                SaveData.CountrySelect = 22;
+                SaveData.CountrySelect = (int)AIParameter.Country.USA;
             }
         }
 

@@ -91,14 +91,14 @@ public class SettingManager : MonoBehaviour
         // A default country is assigned from the language only while CountrySelectCheck is 0.
         if(SaveData.CountrySelectCheck == 0)
         {
-            if(number == 0)
+            if(number == (int)Language.LANGUAGE.Japanese)
             {
-                // Index 0 maps to country 3 and every other index maps to 22.
-                SaveData.CountrySelect = 3;
+                // Japanese maps to Japan and every other index maps to the USA.
+                SaveData.CountrySelect = (int)AIParameter.Country.Japan;
             }
             else
             {
-                SaveData.CountrySelect = 22;
+                SaveData.CountrySelect = (int)AIParameter.Country.USA;
             }
         }
     }
